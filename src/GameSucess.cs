@@ -1,0 +1,113 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger for a finish line or a lap counter. A success trigger reached by the player wins the
+/// level, while the same trigger reached first by the AI ends the game.
+/// </summary>
+public class GameSucess : MonoBehaviour {
+	
+	bool isTriger = false;
+	public bool isCounter;
+	public int lap;
+	int lapcount= 0;
+	public bool isSucess;
+    public bool colliderControl;
+    public GameObject[] ObjectsShow;
+    public GameObject[] ObjectsHide;
+	public string playerTag="Player";
+	public string enemyTag="AI";
+    
+	[HideInInspector]
+	void Start()
+	{
+	
+		// Every instance writes targetLap, so with several triggers in a scene the last one to
+		// start sets it.
+		Global.targetLap = lap;
+	}
+	
+	void OnTriggerEnter(Collider other)
+	{
+		// A finish trigger with isSucess does not set isTriger, so it fires again on each player
+		// entry; only the lap counter latches once the target is met.
+		if(!isTriger && other.gameObject.tag==playerTag)
+		{
+            if (isSucess)
+            {
+                Global.isSuccess = true;
+            }
+            else if (isCounter)
+            {
+                lapcount++;
+                Global.totalLap = lapcount;
+                print(lapcount);
+                // With lap set to 3, the third player pass sets success; earlier passes only
+                // update totalLap.
+                if (Global.totalLap >= Global.targetLap)
+                {
+                    isTriger = true;
+                    Global.isSuccess = true;
+                }
+            }
+            if (colliderControl)
+            {
+                print("objecShow");
+                if (ObjectsShow != null)
+                {
+                    print("show");
+                    foreach (var item in ObjectsShow)
+                    {
+                        item.SetActive(true);
+                    }
+                }
+
+                if (ObjectsHide != null)
+                {
+                    print("hide");
+                    foreach (var item in ObjectsHide)
+                    {
+                        item.SetActive(false);
+                    }
+                }
+            }
+
+		}
+		else if(!isTriger && other.gameObject.tag==enemyTag)
+		{
+           
+
+            if (colliderControl)
+            {
+                print("objecShow");
+                // The first AI entry latches the trigger, so the player can no longer pass it
+                // afterward.
+                isTriger = true;
+                if (ObjectsShow != null)
+                {
+                    print("show");
+                    foreach (var item in ObjectsShow)
+                    {
+                        item.SetActive(true);
+                    }
+                }
+
+                if (ObjectsHide != null)
+                {
+                    print("hide");
+                    foreach (var item in ObjectsHide)
+                    {
+                        item.SetActive(false);
+                    }
+                }
+            }
+            if (isSucess)
+            {
+                print("sucess");
+                isTriger = true;
+                
+                Global.isGameOver=true;
+                
+            }
+		}
+	}
+}
