@@ -507,9 +507,7 @@ public class GamePlay : MonoBehaviour
         {
             case "ClosePause":
                 
-                Destroy(currnetMenu);
-                currnetMenu = Instantiate(gameOn) as GameObject;
-                currnetMenu.transform.SetParent(parentObject.transform, false);
+                ResumeMenu();
                 break;
             case "GameOverClose":
                 // On exactly the second game over the share prompt opens in place of the reload;
