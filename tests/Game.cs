@@ -2,6 +2,8 @@
 // PlayerPrefs.txt, typing the commands and returning what it printed.
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +21,15 @@ public static class Game
 		PlayerPrefs.Save();
 		return folder;
 	}
+
+	/// <summary>From the main menu through the garage into the saved stage, with the selected car.</summary>
+	public static readonly string[] ToStage = { "FirstMenu BtnClicked btnPlay", "GunMenu btnPlay", "MissionReward btnStartGameclick", "wait 3" };
+
+	/// <summary>What each show printed, in order.</summary>
+	public static string[] Screens(string output) => Regex.Matches(output, @"> show\n(.*?\ntime [^\n]*)", RegexOptions.Singleline).Select(m => m.Groups[1].Value).ToArray();
+
+	/// <summary>The interstitials shown, in order.</summary>
+	public static string[] Ads(string output) => Regex.Matches(output, @"^(\w+ interstitial) shown", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
 
 	public static string Play(params string[] commands) => PlayOn(Device(), commands);
 
