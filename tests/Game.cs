@@ -31,6 +31,9 @@ public static class Game
 	/// <summary>The interstitials shown, in order.</summary>
 	public static string[] Ads(string output) => Regex.Matches(output, @"^(\w+ interstitial) shown", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
 
+	/// <summary>Into the saved stage, then these commands.</summary>
+	public static string Race(string folder, params string[] commands) => PlayOn(folder, ToStage.Concat(commands).ToArray());
+
 	public static string Play(params string[] commands) => PlayOn(Device(), commands);
 
 	public static string PlayOn(string folder, params string[] commands)

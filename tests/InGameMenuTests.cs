@@ -1,14 +1,11 @@
-using System.Linq;
 using Xunit;
 
 public class InGameMenuTests
 {
-	static string Race(string device, params string[] commands) => Game.PlayOn(device, Game.ToStage.Concat(commands).ToArray());
-
 	[Fact]
 	public void PauseStopsTimeAndHidesTheControlsUntilPlayResumes()
 	{
-		var screens = Game.Screens(Race(Game.Device(), "key Escape", "show",
+		var screens = Game.Screens(Game.Race(Game.Device(), "key Escape", "show",
 			"PauseMenu(Clone) BtnClicked btnToggleControl", "PauseMenu(Clone) BtnClicked btnToggleSound", "show",
 			"PauseMenu(Clone) BtnClicked btnResume", "show",
 			"GameOn(Clone) BtnClicked btnPause", "PauseMenu(Clone) AnEvent ClosePause", "show",
@@ -30,15 +27,15 @@ public class InGameMenuTests
 	public void EscapeDoesNotPauseInTheMenuOrOnceTheStageIsWonOrLost()
 	{
 		Assert.DoesNotContain("PauseMenu(Clone)", Game.Play("key Escape", "show"));
-		Assert.DoesNotContain("PauseMenu(Clone)", Race(Game.Device(), "touch FinishLine M24(Clone)", "key Escape", "show"));
-		Assert.DoesNotContain("PauseMenu(Clone)", Race(Game.Device(), "touch FinishLine RivalCar", "key Escape", "show"));
+		Assert.DoesNotContain("PauseMenu(Clone)", Game.Race(Game.Device(), "touch FinishLine M24(Clone)", "key Escape", "show"));
+		Assert.DoesNotContain("PauseMenu(Clone)", Game.Race(Game.Device(), "touch FinishLine RivalCar", "key Escape", "show"));
 	}
 
 	[Fact]
 	public void GameOverReloadsToTheMenuAndTheSecondOneOffersSharing()
 	{
 		const string Lose = "touch FinishLine RivalCar";
-		var output = Race(Game.Device(), [Lose, "show", "GameOver(Clone) BtnClicked btnGamOverRestart", "wait 0.1", "show",
+		var output = Game.Race(Game.Device(), [Lose, "show", "GameOver(Clone) BtnClicked btnGamOverRestart", "wait 0.1", "show",
 			.. Game.ToStage, Lose, "GameOver(Clone) AnEvent GameOverClose", "show",
 			"GameOver(Clone) BtnClicked btnShare", "show", "GameOver(Clone) BtnClicked btnNotNowShare", "GameOver(Clone) BtnClicked btnContinue", "wait 0.1", "show",
 			.. Game.ToStage, Lose, "GameOver(Clone) AnEvent GameOverClose", "wait 0.1", "show",
@@ -58,7 +55,7 @@ public class InGameMenuTests
 	[Fact]
 	public void WinningUnlocksTheNextStageAndCarAndNextOrRestartGoStraightIntoIt()
 	{
-		var output = Race(Game.Device(), "touch FinishLine M24(Clone)", "show", "GameSucces(Clone) BtnClicked btnNext", "wait 0.4", "show",
+		var output = Game.Race(Game.Device(), "touch FinishLine M24(Clone)", "show", "GameSucces(Clone) BtnClicked btnNext", "wait 0.4", "show",
 			"touch LapCounter AK47(Clone)", "touch LapCounter AK47(Clone)", "touch LapCounter AK47(Clone)", "show",
 			"SuccessRateUsDIalog BtnClicked btnNotNowRate", "show", "GameSucces(Clone) BtnClicked btnRestart", "wait 0.4", "show");
 		var screens = Game.Screens(output);
@@ -75,7 +72,7 @@ public class InGameMenuTests
 	public void ReplayingAnEarlierStageUnlocksNothingAndRatingStopsThePrompt()
 	{
 		var device = Game.Device(("selectedLevel", "2"), ("unlockLevel", "3"));
-		var output = Race(device, "touch LapCounter M24(Clone)", "touch LapCounter M24(Clone)", "touch LapCounter M24(Clone)",
+		var output = Game.Race(device, "touch LapCounter M24(Clone)", "touch LapCounter M24(Clone)", "touch LapCounter M24(Clone)",
 			"SuccessRateUsDIalog BtnClicked btnRateus", "show", "GameSucces(Clone) BtnClicked btnRestart", "wait 0.4", "show",
 			"touch FinishLine M24(Clone)", "show", "GameSucces(Clone) BtnClicked btnbcMenu", "show");
 		var screens = Game.Screens(output);
@@ -92,7 +89,7 @@ public class InGameMenuTests
 	{
 		foreach (var stage in new[] { "9", "3" })
 		{
-			var screen = Game.Screens(Race(Game.Device(("selectedLevel", stage), ("unlockLevel", stage)), "touch FinishLine M24(Clone)", "GameSucces(Clone) AnEvent GameSuccessClose", "wait 0.1", "show"))[0];
+			var screen = Game.Screens(Game.Race(Game.Device(("selectedLevel", stage), ("unlockLevel", stage)), "touch FinishLine M24(Clone)", "GameSucces(Clone) AnEvent GameSuccessClose", "wait 0.1", "show"))[0];
 			Assert.Contains("MainMenu(Clone)", screen);
 			Assert.DoesNotContain("GameSucces(Clone)", screen);
 		}
@@ -110,7 +107,7 @@ public class InGameMenuTests
 	[Fact]
 	public void InGameAdsShowOnTheFirstTurnAndEveryThirdWithTheOrderByParity()
 	{
-		var output = Race(Game.Device(), "key Escape", "key Escape", "key Escape", "key Escape", "key Escape", "key Escape",
+		var output = Game.Race(Game.Device(), "key Escape", "key Escape", "key Escape", "key Escape", "key Escape", "key Escape",
 			"key Escape", "key Escape", "key Escape", "key Escape", "touch FinishLine RivalCar");
 		Assert.Equal(new[] { "StartApp interstitial", "Chartboost interstitial", "StartApp interstitial" }, Game.Ads(output));
 	}

@@ -1,17 +1,14 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
 public class RaceTests
 {
-	static string[] Race(string device, params string[] commands) => Game.Screens(Game.PlayOn(device, Game.ToStage.Concat(commands).ToArray()));
-
 	static float TimeLeft(string screen) => float.Parse(Regex.Match(screen, @"targetTime=([\d.]+)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
 
 	[Fact]
 	public void StageSetUpPlacesTheChosenCarAndSetsUpTheSavedStage()
 	{
-		var output = Game.PlayOn(Game.Device(("selectedLevel", "4"), ("unlockLevel", "4"), ("selectedGunIndex", "3"), ("ControlStatus", "tilt"), ("MusicOn", "False")), Game.ToStage.Append("show").ToArray());
+		var output = Game.Race(Game.Device(("selectedLevel", "4"), ("unlockLevel", "4"), ("selectedGunIndex", "3"), ("ControlStatus", "tilt"), ("MusicOn", "False")), "show");
 		var screen = Game.Screens(output)[0];
 		Assert.Contains("Sniper(Clone) at (400, 0, 0) turned 90 Timer", screen);
 		Assert.InRange(TimeLeft(screen), 54.9f, 55.1f);
@@ -22,7 +19,7 @@ public class RaceTests
 		Assert.Contains("listener paused", screen);
 		Assert.Single(Regex.Matches(output, "banner shown"));
 
-		screen = Race(Game.Device(), "show")[0];
+		screen = Game.Screens(Game.Race(Game.Device(), "show"))[0];
 		Assert.Contains("M24(Clone) at (100, 0, 0) turned 30 Timer", screen);
 		Assert.InRange(TimeLeft(screen), 218.9f, 219.1f);
 		Assert.Contains("Canvas\n  SteeringWheel\n  GasPedal", screen);
@@ -32,10 +29,10 @@ public class RaceTests
 	[Fact]
 	public void AStagePast20PlaysARandomStageAndStage0SpawnsNoCar()
 	{
-		var screen = Race(Game.Device(("selectedLevel", "21")), "show")[0];
+		var screen = Game.Screens(Game.Race(Game.Device(("selectedLevel", "21")), "show"))[0];
 		Assert.InRange(int.Parse(Regex.Match(screen, @"M24\(Clone\) at \((\d+),").Groups[1].Value), 200, 1900);
 
-		screen = Race(Game.Device(("selectedLevel", "0")), "show")[0];
+		screen = Game.Screens(Game.Race(Game.Device(("selectedLevel", "0")), "show"))[0];
 		Assert.DoesNotContain("(Clone) at", screen);
 		Assert.Contains("GameOn(Clone)", screen);
 	}
@@ -43,7 +40,7 @@ public class RaceTests
 	[Fact]
 	public void TheTimeLimitCountsDownOnlyInPlayAndEndsTheGameAtZero()
 	{
-		var screens = Race(Game.Device(("selectedLevel", "5")), "show", "key Escape", "wait 10", "show", "key Escape", "wait 30", "show", "wait 10", "show");
+		var screens = Game.Screens(Game.Race(Game.Device(("selectedLevel", "5")), "show", "key Escape", "wait 10", "show", "key Escape", "wait 30", "show", "wait 10", "show"));
 		Assert.InRange(TimeLeft(screens[0]), 38.9f, 39.1f);
 		Assert.InRange(TimeLeft(screens[0]) - TimeLeft(screens[1]), 0, 0.1f);
 		Assert.InRange(TimeLeft(screens[2]), 8.8f, 9.1f);
@@ -55,12 +52,12 @@ public class RaceTests
 	[Fact]
 	public void ThePlayerAtTheFinishWinsAndTheRivalThereFirstEndsTheGame()
 	{
-		var screen = Race(Game.Device(), "touch FinishLine M24(Clone)", "show")[0];
+		var screen = Game.Screens(Game.Race(Game.Device(), "touch FinishLine M24(Clone)", "show"))[0];
 		Assert.Contains("GameSucces(Clone)", screen);
 		Assert.Contains("\nFinishFlag", screen);
 		Assert.DoesNotContain("RouteArrows", screen);
 
-		screen = Race(Game.Device(), "touch FinishLine RivalCar", "touch FinishLine M24(Clone)", "show")[0];
+		screen = Game.Screens(Game.Race(Game.Device(), "touch FinishLine RivalCar", "touch FinishLine M24(Clone)", "show"))[0];
 		Assert.Contains("GameOver(Clone)", screen);
 		Assert.DoesNotContain("GameSucces(Clone)", screen);
 		Assert.Contains("\nFinishFlag", screen);
@@ -69,7 +66,7 @@ public class RaceTests
 	[Fact]
 	public void TheLapCounterWinsAtTheTargetLap()
 	{
-		var screens = Race(Game.Device(("selectedLevel", "2")), "touch LapCounter M24(Clone)", "touch LapCounter M24(Clone)", "touch LapCounter RivalCar", "show", "touch LapCounter M24(Clone)", "show");
+		var screens = Game.Screens(Game.Race(Game.Device(("selectedLevel", "2")), "touch LapCounter M24(Clone)", "touch LapCounter M24(Clone)", "touch LapCounter RivalCar", "show", "touch LapCounter M24(Clone)", "show"));
 		Assert.DoesNotContain("GameSucces(Clone)", screens[0]);
 		Assert.DoesNotContain("GameOver(Clone)", screens[0]);
 		Assert.Contains("GameSucces(Clone)", screens[1]);
@@ -78,7 +75,7 @@ public class RaceTests
 	[Fact]
 	public void TheGearButtonSwitchesBetweenForwardAndReverse()
 	{
-		var screens = Race(Game.Device(), "tap 850 200", "show", "tap 100 100", "show", "tap 850 200", "show");
+		var screens = Game.Screens(Game.Race(Game.Device(), "tap 850 200", "show", "tap 100 100", "show", "tap 850 200", "show"));
 		Assert.Contains("jCar(geri=True)\n  Vites vites(vitesstyle=gearReverse)", screens[0]);
 		Assert.Contains("jCar(geri=True)\n  Vites vites(vitesstyle=gearReverse)", screens[1]);
 		Assert.Contains("jCar(geri=False)\n  Vites vites(vitesstyle=gearForward)", screens[2]);
