@@ -110,7 +110,6 @@ namespace UnityEngine
 	{
 		internal readonly SortedDictionary<string, bool> bools = new SortedDictionary<string, bool>();
 		public void SetBool(string name, bool value) => bools[name] = value;
-		public bool GetBool(string name) => bools.TryGetValue(name, out var value) && value;
 	}
 
 	public class Collider : Component { }

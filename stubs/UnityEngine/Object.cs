@@ -80,7 +80,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 	}
 
 	public class Behaviour : Component
