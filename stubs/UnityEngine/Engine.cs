@@ -184,9 +184,8 @@ namespace UnityEngine
 
 		internal static void Schedule(MonoBehaviour target, string method, float delay) => invokes.Add((target, method, now + delay));
 
-		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine) => Step(owner, routine);
-
-		static void Step(MonoBehaviour owner, IEnumerator routine)
+		/// <summary>Runs a coroutine to its next yield and schedules the rest.</summary>
+		internal static void Step(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext())
 				coroutines.Add((owner, routine, now + (routine.Current is WaitForSeconds wait ? wait.seconds : 0.02f * Time.timeScale)));

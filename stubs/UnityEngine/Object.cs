@@ -103,7 +103,7 @@ namespace UnityEngine
 		internal bool awoken, live, started;
 
 		public void Invoke(string methodName, float time) => Engine.Schedule(this, methodName, time);
-		public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+		public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
 		public static void print(object message) => Debug.Log(message);
 	}
 
