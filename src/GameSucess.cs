@@ -21,19 +21,19 @@ public class GameSucess : MonoBehaviour {
 	void Start()
 	{
 	
-		// Every instance writes targetLap, so with several triggers in a scene the last one to
-		// start sets it.
-		Global.targetLap = lap;
+		// Only a lap counter sets targetLap, so a finish trigger's lap does not overwrite it.
+		if (isCounter) Global.targetLap = lap;
 	}
 	
 	void OnTriggerEnter(Collider other)
 	{
-		// A finish trigger with isSucess does not set isTriger, so it fires again on each player
-		// entry; only the lap counter latches once the target is met.
+		// A finish trigger with isSucess latches on the player's entry, so a later AI entry no
+		// longer ends the game; the lap counter latches once the target is met.
 		if(!isTriger && other.gameObject.tag==playerTag)
 		{
             if (isSucess)
             {
+                isTriger = true;
                 Global.isSuccess = true;
             }
             else if (isCounter)
@@ -80,8 +80,8 @@ public class GameSucess : MonoBehaviour {
             {
                 print("objecShow");
                 // The first AI entry latches the trigger, so the player can no longer pass it
-                // afterward.
-                isTriger = true;
+                // afterward; a lap counter stays open to count the player's laps.
+                isTriger = !isCounter;
                 if (ObjectsShow != null)
                 {
                     print("show");

@@ -61,6 +61,10 @@ public class RaceTests
 		Assert.Contains("GameOver(Clone)", screen);
 		Assert.DoesNotContain("GameSucces(Clone)", screen);
 		Assert.Contains("\nFinishFlag", screen);
+
+		// Once the player has won there, the rival's later pass ends nothing.
+		var output = Game.Race(Game.Device(), "touch FinishLine M24(Clone)", "touch FinishLine RivalCar");
+		Assert.DoesNotContain("\nsucess\n", output);
 	}
 
 	[Fact]
