@@ -230,7 +230,7 @@ public class levelHandler : MonoBehaviour {
 		}else if(selectedLevel==5){
 			if(ObjectsShowInLevel5!=null)
 			{
-			foreach (GameObject TheObject in ObjectsShowInLevel4){
+			foreach (GameObject TheObject in ObjectsShowInLevel5){
 				
 				TheObject.SetActive(false);
 			}
@@ -261,7 +261,7 @@ public class levelHandler : MonoBehaviour {
 			}
 			if(ObjectsShowInLevel6!=null)
 			{
-			foreach (GameObject TheObject in ObjectsShowInLevel5){
+			foreach (GameObject TheObject in ObjectsShowInLevel6){
 				
 				TheObject.SetActive(false);
 			}
