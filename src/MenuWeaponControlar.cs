@@ -154,6 +154,10 @@ public Button fireRate;
 		currentzoom.text = currentGun.gunZoom + " m/h ";
 		currentReloadTime.text = currentGun.gunReloadTime + "BHP";
 		currentBulletDamge.text = currentGun.bulletDamageRatio + "HP";
+		fireRateSlider.value = 1 - (currentGun.gunFireRate / 4);
+		reloadSlider.value = 1 - (currentGun.gunReloadTime / 4);
+		zoomSlider.value = 1 - (currentGun.gunZoom / 100);
+		damgeSlider.value = (currentGun.bulletDamageRatio / 100f);
 
 		if (!currentGun.isPurchased) {
 			lockimage.SetActive (true);
