@@ -7,7 +7,7 @@ using ChartboostSDK;
 /// <summary>
 /// Drives one level's menu flow from the shared Global flags: Update turns isSuccess or isGameOver
 /// into one success or game-over screen, and the button and animation callbacks swap the single
-/// live menu held in currnetMenu.
+/// live menu held in currentMenu.
 /// </summary>
 public class GamePlay : MonoBehaviour
 {
@@ -27,7 +27,7 @@ public class GamePlay : MonoBehaviour
     public  Animator objectiveAnim;
 
     public Animator rateus;
-    private  GameObject currnetMenu;
+    private  GameObject currentMenu;
     private GameObject bloodPanel;
     public Animator pauseClose;
     public  GameObject player;
@@ -69,7 +69,7 @@ public class GamePlay : MonoBehaviour
     int gameOverTurn;
 
     Rect rectFullScreen;
-    GUIStyle guiEmpytStyle;
+    GUIStyle guiEmptyStyle;
     private Text gameOverText;
 
     void Awake()
@@ -92,13 +92,13 @@ public class GamePlay : MonoBehaviour
         gameOverTurn = SecurePlayerPrefs.GetInt("gameOverTurn", "0", Global.PASSWORD);
         source = gameObject.GetComponent<AudioSource>();
         selectedLevel = SecurePlayerPrefs.GetInt("selectedLevel", "1", Global.PASSWORD);
-        // Line 91 forces this to false, so the tutorial overlay never shows and isGameStarted is
-        // always true.
+        // The next line forces this to false, so the tutorial overlay never shows and
+        // isGameStarted is always true.
         showTutorial = SecurePlayerPrefs.GetInt("numOfGameStarted", "1", Global.PASSWORD) <= 2;
       showTutorial = false;
        Global.isGameStarted = !showTutorial;
         rectFullScreen = new Rect(0, 0, Screen.width, Screen.height);
-        guiEmpytStyle = new GUIStyle();
+        guiEmptyStyle = new GUIStyle();
     }
 
     void Update()
@@ -128,17 +128,17 @@ public class GamePlay : MonoBehaviour
 
 
         // The gameplay menu is looked up by its clone name until found, so a prefab not named
-        // GameOn would leave currnetMenu null.
-        if (currnetMenu == null)
+        // GameOn would leave currentMenu null.
+        if (currentMenu == null)
         {
-            currnetMenu = GameObject.Find("GameOn(Clone)");
+            currentMenu = GameObject.Find("GameOn(Clone)");
         }
 
         // isRun1stTime latches the first of success or game over; a later flag change in the same
         // level has no effect.
         if ( Global.isSuccess && !isRun1stTime) {
             isRun1stTime = true;
-            GameSucesss();
+            GameSuccess();
         }
 
         if ( Global.isGameOver && !isRun1stTime) {
@@ -161,7 +161,7 @@ public class GamePlay : MonoBehaviour
         {
             GUI.depth=-6;
             GUI.DrawTexture(rectFullScreen ,texTutorial);
-            if (GUI.Button(rectFullScreen, string.Empty, guiEmpytStyle))
+            if (GUI.Button(rectFullScreen, string.Empty, guiEmptyStyle))
             {
                 showTutorial = false;
                 Global.isGameStarted = true;
@@ -179,16 +179,16 @@ public class GamePlay : MonoBehaviour
     {
         Global.isPause = true;
         AudioListener.pause = true;
-        ShowAdInstertetial();
+        ShowAdInterstitial();
         dirWheel.SetActive(false);
         speedPadal.SetActive(false);
         breakPadal.SetActive(false);
         
           player = GameObject.FindWithTag("Player");
 
-        Destroy(currnetMenu);
-        currnetMenu = Instantiate(gamepause) as GameObject;
-        currnetMenu.transform.SetParent(parentObject.transform, false);
+        Destroy(currentMenu);
+        currentMenu = Instantiate(gamepause);
+        currentMenu.transform.SetParent(parentObject.transform, false);
         Screen.sleepTimeout = SleepTimeout.SystemSetting;
         
         Time.timeScale = 0;
@@ -241,9 +241,9 @@ public class GamePlay : MonoBehaviour
         }
         speedPadal.SetActive(true);
         breakPadal.SetActive(true);
-        Destroy(currnetMenu);
-        currnetMenu = Instantiate(gameOn) as GameObject;
-        currnetMenu.transform.SetParent(parentObject.transform, false);
+        Destroy(currentMenu);
+        currentMenu = Instantiate(gameOn);
+        currentMenu.transform.SetParent(parentObject.transform, false);
         // Keeps the screen awake during play; the pause, game-over and success screens go back to
         // the system setting.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -259,7 +259,7 @@ public class GamePlay : MonoBehaviour
         Time.timeScale = 1;
         Time.fixedDeltaTime = 0.02F * Time.timeScale;
         source.PlayOneShot(btnClickSound[0]);
-        ShowAdInstertetial();
+        ShowAdInterstitial();
         dirWheel.SetActive(false);
         speedPadal.SetActive(false);
         breakPadal.SetActive(false);
@@ -268,9 +268,9 @@ public class GamePlay : MonoBehaviour
         parameter.Add("fb_description", "GameOver_" + selectedLevel);
         FB.AppEvents.LogEvent("fb_mobile_activate_app", null, parameter);
 
-         Destroy(currnetMenu);
-         currnetMenu = Instantiate(gameOver) as GameObject;
-         currnetMenu.transform.SetParent(parentObject.transform, false);
+         Destroy(currentMenu);
+         currentMenu = Instantiate(gameOver);
+         currentMenu.transform.SetParent(parentObject.transform, false);
 
           // Must come after the game-over prefab is added, because the tagged text lives inside
           // it.
@@ -296,7 +296,7 @@ public class GamePlay : MonoBehaviour
     public Text lungShotReward;
     private int totalmissionDallor;
     
-    void GameSucessManu()
+    void GameSuccessMenu()
     {
         Time.timeScale = 1;
         Time.fixedDeltaTime = 0.02F * Time.timeScale;
@@ -330,10 +330,10 @@ public class GamePlay : MonoBehaviour
         // stored level.
         SecurePlayerPrefs.SetString("selectedLevel", (selectedLevel + 1) + string.Empty, Global.PASSWORD);
         PlayerPrefs.Save();
-        Destroy(currnetMenu);
+        Destroy(currentMenu);
         // instantiate success win menu.
-        currnetMenu = Instantiate(gameSucess) as GameObject;
-        currnetMenu.transform.SetParent(parentObject.transform, false);
+        currentMenu = Instantiate(gameSucess);
+        currentMenu.transform.SetParent(parentObject.transform, false);
         var rateUsDialog= GameObject.Find("GameSucces(Clone)/SuccessRateUsDIalog");
         // The rate prompt shows from level 2 onward until the player taps rate, which stores
         // "true".
@@ -395,7 +395,7 @@ public class GamePlay : MonoBehaviour
                 source.PlayOneShot(btnClickSound[0]);
                 StartCoroutine(Load());
                 Application.LoadLevel(Application.loadedLevel);
-                Destroy(currnetMenu);
+                Destroy(currentMenu);
                 break;
             case "btnRestart":
                 Time.timeScale = 1;
@@ -521,7 +521,7 @@ public class GamePlay : MonoBehaviour
                 {
                     StartCoroutine(Load());
                     Application.LoadLevel(Application.loadedLevel);
-                    Destroy(currnetMenu);
+                    Destroy(currentMenu);
                 }
                 break;
             case "GameSuccessClose":
@@ -538,7 +538,7 @@ public class GamePlay : MonoBehaviour
                 { source.PlayOneShot(btnClickSound[0]);
                     StartCoroutine(Load());
                     Application.LoadLevel(Application.loadedLevel);
-                    Destroy(currnetMenu);
+                    Destroy(currentMenu);
                 }
                 break;
             case "RatusClose":
@@ -546,7 +546,7 @@ public class GamePlay : MonoBehaviour
                  StartCoroutine(Load());
                 Application.LoadLevel(Application.loadedLevel);
                 
-                Destroy(currnetMenu);
+                Destroy(currentMenu);
                 break;
         }
     }
@@ -556,9 +556,9 @@ public class GamePlay : MonoBehaviour
         GameOverMenu();
     }
 
-    private void GameSucesss()
+    private void GameSuccess()
     {
-        GameSucessManu();
+        GameSuccessMenu();
     }
 
     /// <summary>
@@ -566,7 +566,7 @@ public class GamePlay : MonoBehaviour
     /// parity of total picks the provider order: even tries StartApp first, odd tries Chartboost
     /// first. For example, turns 1, 3 and 6 show ads and turns 2, 4 and 5 do not.
     /// </summary>
-    private void ShowAdInstertetial()
+    private void ShowAdInterstitial()
     {
         int turn = SecurePlayerPrefs.GetInt("totalIntertitialShown", "1", Global.PASSWORD);
         if (turn == 1 || turn % 3 == 0)
