@@ -64,7 +64,7 @@ public class levelHandler : MonoBehaviour {
 	private int index;
 	public Timer timer;
 	public GameObject GameOn;
-	private GameObject currnetMenus;
+	private GameObject currentMenu;
 	public Transform parentObject;
 	public GameObject healtbar;
 	    Animator animator;
@@ -129,8 +129,8 @@ public class levelHandler : MonoBehaviour {
 		index = Global.currentCar;
 		// The in-game menu is instantiated fresh on every enable and parented without keeping
 		// world position, so it follows the parent's UI layout.
-		currnetMenus = Instantiate(GameOn) as GameObject;
-		currnetMenus.transform.SetParent (parentObject.transform, false);
+		currentMenu = Instantiate(GameOn);
+		currentMenu.transform.SetParent (parentObject.transform, false);
 		if(healtbar)
 		{
 			healtbar.SetActive(true);
@@ -225,7 +225,7 @@ public class levelHandler : MonoBehaviour {
 				timer.targetTime=56;
 			}
 			// Acts on the inspector-assigned Player object, not on the car just instantiated.
-			Player.transform.rotation = Quaternion.Euler (0, 0, 0);
+			Player.transform.rotation = Quaternion.identity;
 			Global.targetKill=2;
 		}else if(selectedLevel==5){
 			if(ObjectsShowInLevel5!=null)
@@ -236,7 +236,6 @@ public class levelHandler : MonoBehaviour {
 			}
 			}
 			Instantiate(objectToGenrate[index],PlayerPosition5.transform.position,Quaternion.Euler(0,120,0));
-			timer=GameObject.FindWithTag("Player").GetComponent<Timer>();
 			timer=GameObject.FindWithTag("Player").GetComponent<Timer>();
 			if(timer!=null){
 				Global.useTimer = true;
@@ -252,8 +251,7 @@ public class levelHandler : MonoBehaviour {
 			Global.targetKill=6;
 		}else if(selectedLevel==6){
 			Instantiate(objectToGenrate[index],PlayerPosition6.transform.position,Quaternion.Euler(0,210,0));
-			Player.transform.rotation = Quaternion.Euler (0, 0, 0);
-			Player.transform.rotation = Quaternion.Euler (0, 0, 0);
+			Player.transform.rotation = Quaternion.identity;
 			timer=GameObject.FindWithTag("Player").GetComponent<Timer>();
 			if(timer!=null){
 				Global.useTimer = true;
@@ -341,7 +339,7 @@ public class levelHandler : MonoBehaviour {
 				TheObject.SetActive(true);
 			}
 			}
-			Instantiate(objectToGenrate[index],PlayerPosition10.transform.position,Quaternion.Euler(0,0,0));
+			Instantiate(objectToGenrate[index],PlayerPosition10.transform.position,Quaternion.identity);
 			timer=GameObject.FindWithTag("Player").GetComponent<Timer>();
 			if(timer!=null){
 				Global.useTimer = true;
@@ -503,10 +501,6 @@ public class levelHandler : MonoBehaviour {
 				timer.targetTime=90;
 			}
 			Global.targetKill=5;
-		}
-
-		GameObject test=GameObject.Find("GameOn(Clone)");
-		if(test!=null){
 		}
 
 		// Music defaults to on; only the exact string "False" mutes all audio through the
