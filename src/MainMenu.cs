@@ -78,11 +78,11 @@ public class MainMenu : MonoBehaviour
         {
             carControllIcon.texture = carControlSteeringImg;
         }
-		// source is first set here, so ButtonClicked and QuiteDialog need OnEnable to have run
+		// source is first set here, so ButtonClicked and QuitDialog need OnEnable to have run
 		// before any click.
 		source = gameObject.GetComponent<AudioSource>();
 		Global.ismainMenu = true;
-		Screen.sleepTimeout = (int) SleepTimeout.SystemSetting;
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		Time.timeScale = 1;
 		Time.fixedDeltaTime = 0.02F * Time.timeScale;
 	}
@@ -107,19 +107,17 @@ public class MainMenu : MonoBehaviour
 	public void ButtonClicked(string btnName)
 	{
 		var parameters = new Dictionary<string, object>();
-		var logEvent = "fb_mobile_activate_app";
-		float? val = null;
 		parameters.Add("fb_description", "MainMenuBtnClick_" + btnName);
-		FB.AppEvents.LogEvent(logEvent, val, parameters);
+		FB.AppEvents.LogEvent("fb_mobile_activate_app", null, parameters);
 
 		switch (btnName)
 		{
 	
 		case "btnPlay":
-			ShowIntertitialOnStart();
+			ShowInterstitialOnStart();
 			// Gameplay follows, so the screen is kept awake; OnEnable restores the system setting
 			// on return to the menu.
-			Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			isGunMenu = true;
 			
 			source.PlayOneShot(btnClickSound[0]);
@@ -241,7 +239,7 @@ public class MainMenu : MonoBehaviour
             Application.OpenURL("https://play.google.com/store/apps/details?id=action.games.deer.hunting.sniper.shooter.adventure");
             break;
 		case "btnQuit":
-			QuiteDialog();
+			QuitDialog();
 			break;
 		case "btnYesQuite":
 			source.PlayOneShot(btnClickSound[0]);
@@ -262,9 +260,9 @@ public class MainMenu : MonoBehaviour
 		}
 	}
 
-	void QuiteDialog()
+	void QuitDialog()
 	{
-		ShowIntertitialOnEnd();
+		ShowInterstitialOnEnd();
 		source.PlayOneShot(btnClickSound[0]);
 		
 		firstMenu.SetActive(false);
@@ -336,7 +334,7 @@ public class MainMenu : MonoBehaviour
 				weaponMenu.SetActive(false);
 			}else
 			{
-				QuiteDialog();
+				QuitDialog();
 			}
 			
 		}
@@ -348,30 +346,30 @@ public class MainMenu : MonoBehaviour
 	/// counter is even. Counters only advance when an ad is shown, so with none loaded the same
 	/// branch is retried next time.
 	/// </summary>
-	private void ShowIntertitialOnStart(){
+	private void ShowInterstitialOnStart(){
 		
-		int levelCompletedCount = SecurePlayerPrefs.GetInt("menuIntertitialShown", "1", Global.PASSWORD);
-		if( levelCompletedCount % 2 == 0)
+		int shownCount = SecurePlayerPrefs.GetInt("menuIntertitialShown", "1", Global.PASSWORD);
+		if( shownCount % 2 == 0)
 		{
             // Even values try Google first and odd values try StartApp first, but this counter
             // only advances when the preferred network's ad is shown.
-            int fullKillCount = SecurePlayerPrefs.GetInt("menuIntertitialOnStartShown", "2", Global.PASSWORD); 
+            int onStartShownCount = SecurePlayerPrefs.GetInt("menuIntertitialOnStartShown", "2", Global.PASSWORD); 
 
-            if (fullKillCount % 2 == 0)
+            if (onStartShownCount % 2 == 0)
             {
                 if (GoogleMobileAdsScript.interstitial.IsLoaded ()) {
 
                     GoogleMobileAdsScript.ShowInterstitial ();
 
-                    levelCompletedCount++;
-                    fullKillCount++;
+                    shownCount++;
+                    onStartShownCount++;
 
 
                 } else if (Chartboost.hasInterstitial (CBLocation.Default)) {
-                    levelCompletedCount++;
+                    shownCount++;
                     Chartboost.showInterstitial (CBLocation.Default);
                 } else if (Chartboost.hasMoreApps (CBLocation.Default)) {
-                    levelCompletedCount++;
+                    shownCount++;
                     Chartboost.showMoreApps (CBLocation.Default);
                 }else if (startAppAds.isAdLoaded ()) {
 
@@ -379,7 +377,7 @@ public class MainMenu : MonoBehaviour
                     // requested right after showing.
                     startAppAds.showAd ();
                     startAppAds.loadAd ();
-                    levelCompletedCount++;
+                    shownCount++;
                 }
             }
             else
@@ -389,17 +387,17 @@ public class MainMenu : MonoBehaviour
 
                     startAppAds.showAd();
                     startAppAds.loadAd();
-                    levelCompletedCount++;
-                    fullKillCount++;
+                    shownCount++;
+                    onStartShownCount++;
                 }
                 else if (Chartboost.hasInterstitial(CBLocation.Default))
                 {
-                    levelCompletedCount++;
+                    shownCount++;
                     Chartboost.showInterstitial(CBLocation.Default);
                 }
                 else if (Chartboost.hasMoreApps(CBLocation.Default))
                 {
-                    levelCompletedCount++;
+                    shownCount++;
                     Chartboost.showMoreApps(CBLocation.Default);
                 }
                 else if (GoogleMobileAdsScript.interstitial.IsLoaded())
@@ -407,21 +405,21 @@ public class MainMenu : MonoBehaviour
 
                     GoogleMobileAdsScript.ShowInterstitial();
 
-                    levelCompletedCount++;
+                    shownCount++;
 
 
                 }
             }
-            // Saved only inside the even branch because fullKillCount is read only there.
-            SecurePlayerPrefs.SetString("menuIntertitialOnStartShown", fullKillCount + string.Empty, Global.PASSWORD);
+            // Saved only inside the even branch because onStartShownCount is read only there.
+            SecurePlayerPrefs.SetString("menuIntertitialOnStartShown", onStartShownCount + string.Empty, Global.PASSWORD);
            
 		}
 		else
 		{
-			levelCompletedCount ++;
+			shownCount ++;
 			
 		}
-		SecurePlayerPrefs.SetString("menuIntertitialShown",levelCompletedCount + string.Empty, Global.PASSWORD);
+		SecurePlayerPrefs.SetString("menuIntertitialShown",shownCount + string.Empty, Global.PASSWORD);
         PlayerPrefs.Save();
 	}
 
@@ -430,17 +428,17 @@ public class MainMenu : MonoBehaviour
 	/// try Google first, odd values try StartApp first. It advances only when the preferred network
 	/// shows, so the order alternates on successful shows.
 	/// </summary>
-	private void ShowIntertitialOnEnd(){
+	private void ShowInterstitialOnEnd(){
 		
-		int levelCompletedCount = SecurePlayerPrefs.GetInt("menuIntertitialOnEndShown", "2", Global.PASSWORD);
+		int onEndShownCount = SecurePlayerPrefs.GetInt("menuIntertitialOnEndShown", "2", Global.PASSWORD);
 		
-		if( levelCompletedCount % 2 == 0)
+		if( onEndShownCount % 2 == 0)
 		{
 			if (GoogleMobileAdsScript.interstitial.IsLoaded ()) {
 				
 				GoogleMobileAdsScript.ShowInterstitial ();
 				
-				levelCompletedCount ++;
+				onEndShownCount ++;
 				
 				
 			} else if (Chartboost.hasInterstitial (CBLocation.Default)) {
@@ -453,7 +451,7 @@ public class MainMenu : MonoBehaviour
                 startAppAds.loadAd();
             } 
 		}else if (startAppAds.isAdLoaded ()) {
-            levelCompletedCount ++;
+            onEndShownCount ++;
             startAppAds.showAd ();
             startAppAds.loadAd();
         } else if (Chartboost.hasInterstitial (CBLocation.Default)) {
@@ -466,7 +464,7 @@ public class MainMenu : MonoBehaviour
             
         }
 		
-		SecurePlayerPrefs.SetString("menuIntertitialOnEndShown",levelCompletedCount + string.Empty, Global.PASSWORD);
+		SecurePlayerPrefs.SetString("menuIntertitialOnEndShown",onEndShownCount + string.Empty, Global.PASSWORD);
         PlayerPrefs.Save();
 	}
 	
