@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GameSucess : MonoBehaviour {
 	
-	bool isTriger = false;
+	bool isTriggered = false;
 	public bool isCounter;
 	public int lap;
 	int lapcount= 0;
@@ -29,11 +29,11 @@ public class GameSucess : MonoBehaviour {
 	{
 		// A finish trigger with isSucess latches on the player's entry, so a later AI entry no
 		// longer ends the game; the lap counter latches once the target is met.
-		if(!isTriger && other.gameObject.tag==playerTag)
+		if(!isTriggered && other.gameObject.tag==playerTag)
 		{
             if (isSucess)
             {
-                isTriger = true;
+                isTriggered = true;
                 Global.isSuccess = true;
             }
             else if (isCounter)
@@ -45,7 +45,7 @@ public class GameSucess : MonoBehaviour {
                 // update totalLap.
                 if (Global.totalLap >= Global.targetLap)
                 {
-                    isTriger = true;
+                    isTriggered = true;
                     Global.isSuccess = true;
                 }
             }
@@ -72,7 +72,7 @@ public class GameSucess : MonoBehaviour {
             }
 
 		}
-		else if(!isTriger && other.gameObject.tag==enemyTag)
+		else if(!isTriggered && other.gameObject.tag==enemyTag)
 		{
            
 
@@ -81,7 +81,7 @@ public class GameSucess : MonoBehaviour {
                 print("objecShow");
                 // The first AI entry latches the trigger, so the player can no longer pass it
                 // afterward; a lap counter stays open to count the player's laps.
-                isTriger = !isCounter;
+                isTriggered = !isCounter;
                 if (ObjectsShow != null)
                 {
                     print("show");
@@ -103,7 +103,7 @@ public class GameSucess : MonoBehaviour {
             if (isSucess)
             {
                 print("sucess");
-                isTriger = true;
+                isTriggered = true;
                 
                 Global.isGameOver=true;
                 

@@ -324,14 +324,14 @@ public Button fireRate;
 			Global.ismainMenu = false;
 			// The level handler starts after 2 seconds, the same delay used to destroy the menu.
 			// This gives the click sound time to play.
-			Invoke ("InatiateCar", 2f);
+			Invoke ("InstantiateCar", 2f);
 			// The menu is looked up again rather than reusing the field from OnEnable.
 			mainMenu = GameObject.Find ("MainMenu(Clone)");
 			Destroy (mainMenu,2f);
 		}
 	}
 
-	void InatiateCar()
+	void InstantiateCar()
 	{
 		levelHnadler.enabled = true;
 	}
